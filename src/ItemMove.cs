@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class ItemMove : MonoBehaviour {
+	public bool isCanMove;
+	
+	public Vector2 width;
+	
+	public Vector2 height;
+
+	public bool isHalf = false;
+	// Use this for initialization
+	void Start () {
+		// isHalf scales the height range by halfway toward the screen factor; otherwise only the
+		// lower bound is multiplied by the screen y.
+		if (isHalf) {
+			float hu = 1 - (1 - UIadaptation.getOnly ()) * 0.5f;
+			
+			height.x *= hu;
+			
+			height.y *= hu;
+		} else {
+			height.x *= UIadaptation.getXY ().y;
+		}
+	}
+}
