@@ -54,6 +54,9 @@ public class PanelSelectHard : MonoBehaviour {
 		if(!str.Equals (str2)) {
 			overSim();
 		}
+
+		fish.GetComponent<tk2dSpriteAnimator>().AnimationCompleted = fishComplete;
+		fish.GetComponent<tk2dSpriteAnimator>().Play("an1");
 	}
 	
 	private void overSim() {
