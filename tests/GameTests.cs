@@ -67,6 +67,7 @@ public class GameTests {
 		Assert.False(sounds()[1].isPlaying);
 		run("tap start");
 		Assert.Equal("home", Application.loadedLevelName);
+		Assert.False(sounds()[2].isPlaying);
 	}
 
 	[Fact]
@@ -100,16 +101,17 @@ public class GameTests {
 	[Fact]
 	public void StartScreenCheckDarkensOnlyAnotherPackageOnAndroid() {
 		start();
+		Application.persistentDataPath = "/data/data/other/files";
+		Application.LoadLevel("menu");
+		run("wait 0.3");
 		Assert.Equal(new Vector3(0, 0, -10), GameObject.Find("Main Camera").transform.position);
 		Application.platform = RuntimePlatform.Android;
 		Application.LoadLevel("menu");
 		run("wait 0.3");
-		Assert.Equal(new Vector3(0, 0, -10), GameObject.Find("Main Camera").transform.position);
-		Application.persistentDataPath = "/data/data/other/files";
-		Application.LoadLevel("menu");
-		run("wait 0.3");
 		Assert.Equal(new Vector3(0, 10, -10), GameObject.Find("Main Camera").transform.position);
 		Assert.Equal(Color.black, get<Camera>("Main Camera").backgroundColor);
+		Program.Start(960, 640);
+		Assert.Equal(new Vector3(0, 0, -10), GameObject.Find("Main Camera").transform.position);
 	}
 
 	[Fact]
