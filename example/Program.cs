@@ -45,6 +45,7 @@ public static partial class Program {
 			Messenger.AddListener("normalColor", () => System.Console.WriteLine("canvas: normalColor"));
 		}
 		Application.LoadLevel("menu");
+		// The lock is lifted once the last scene is gone, so that a loading panel left waiting in it loads nothing.
 		frames(1);
 		locker.GetComponent<BoxCollider>().enabled = false;
 		frames(4);
@@ -74,7 +75,7 @@ public static partial class Program {
 	/// <summary>Runs one command, then a few frames.</summary>
 	public static void Run(string line) {
 		string[] a = line.Trim().Split(' ');
-		GameObject g = a.Length > 1 && a[0] != "key" && a[0] != "wait" && a[0] != "eraser" && a[0] != "normal" ? find(a[1]) : null;
+		GameObject g = a.Length > 1 && (a[0] == "tap" || a[0] == "drag" || a[0] == "show" || a[0] == "item") ? find(a[1]) : null;
 		switch (a[0]) {
 		case "tap":
 		case "drag":

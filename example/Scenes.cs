@@ -40,10 +40,6 @@ public static partial class Program {
 		return a;
 	}
 
-	private static AudioClip clip(string name) {
-		return new AudioClip(name);
-	}
-
 	// Inactive templates, as prefabs are.
 	private static GameObject prefab(GameObject g) {
 		g.SetActive(false);
@@ -63,14 +59,14 @@ public static partial class Program {
 		GameObject audio = obj("AudioManager", null, 0, 0, 0);
 		AudioManagerScript am = audio.AddComponent<AudioManagerScript>();
 		audio.AddComponent<Itself>();
-		am.bg = clip("bg");
-		am.button = clip("button");
-		am.penSmile = clip("penSmile");
-		am.haha = clip("haha");
-		am.effectCommon = new AudioClip[] { clip("menuLoop"), clip("mapLoop") };
+		am.bg = new AudioClip("bg");
+		am.button = new AudioClip("button");
+		am.penSmile = new AudioClip("penSmile");
+		am.haha = new AudioClip("haha");
+		am.effectCommon = new AudioClip[] { new AudioClip("menuLoop"), new AudioClip("mapLoop") };
 		am.canvasButton = new AudioClip[Exchange.maxCanvasMap];
 		for (int i = 1; i <= am.canvasButton.Length; i++) {
-			am.canvasButton[i - 1] = clip("canvasButton" + i);
+			am.canvasButton[i - 1] = new AudioClip("canvasButton" + i);
 		}
 	}
 
