@@ -272,13 +272,14 @@ public class PanelHome : MonoBehaviour {
 	private IEnumerator LoadSoundBytes(string path) {
 		
 		WWW bundle = new WWW(path);
-		// No error check, so a missing file leaves empty bytes and the bundle load below gets
-		// nothing valid to open.
+		// A missing file leaves empty bytes, so the bundle load below gets no bundle.
 		while (!bundle.isDone) {
 			yield return bundle;
 		}
 		
 		byte[] data = bundle.bytes;
+		
+		bundle.Dispose();
 		
 		byte[] decryptedData = Decryption(data);
 		
@@ -294,6 +295,13 @@ public class PanelHome : MonoBehaviour {
 		yield return acr;
 
 		AssetBundle bundle = acr.assetBundle;
+		
+		// Without a bundle the picture opens without its voice clips, as pictures 13 and up do.
+		if (bundle == null) {
+			AudioManagerScript.getInstance().setEffectCanvas(null);
+			LockScreen.getInstance().unlockAll();
+			yield break;
+		}
 		
 		Object[] obs = bundle.LoadAllAssets ();
 		

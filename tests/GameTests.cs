@@ -162,14 +162,13 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void MissingVoicePackKeepsTheScreenLockedOnTheMap() {
+	public void MissingVoicePackOpensThePictureWithoutVoice() {
 		start();
 		Application.streamingAssetsPath = "/nonexistent";
 		run("tap start", "tap close", "tap Canvas3", "wait 1");
-		Assert.Equal("home", Application.loadedLevelName);
-		Assert.True(LockScreen.getInstance().isLocking());
-		run("key Escape");
-		Assert.Equal("home", Application.loadedLevelName);
+		Assert.Equal("colorGame3", Application.loadedLevelName);
+		Assert.False(LockScreen.getInstance().isLocking());
+		Assert.Null(AudioManagerScript.getInstance().effectCanvas);
 	}
 
 	[Fact]

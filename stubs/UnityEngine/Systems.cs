@@ -219,6 +219,10 @@ namespace UnityEngine {
 				Debug.LogError("WWW: cannot read " + url);
 			}
 		}
+
+		public void Dispose() {
+			bytes = null;
+		}
 	}
 
 	public class AssetBundleCreateRequest {
