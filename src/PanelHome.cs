@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Security.Cryptography;
 using DG.Tweening;
 
 /// <summary>
@@ -34,9 +33,9 @@ public class PanelHome : MonoBehaviour {
 
 		init();
 
-		GameObject q = GameObject.FindGameObjectWithTag("Android");
+		GameObject android = GameObject.FindGameObjectWithTag("Android");
 		// Throws if no object carries the "Android" tag.
-		q.SendMessage("UTAshowTableScreen",TableScreenEnum.MAP);
+		android.SendMessage("UTAshowTableScreen",TableScreenEnum.MAP);
 
 		ADControl.getInstance ().IsCanShowRest = true;
 
@@ -98,8 +97,8 @@ public class PanelHome : MonoBehaviour {
 		} else {
 			// In portrait the scroll length is divided by halfway between 1 and the screen factor,
 			// e.g. a factor of 0.6 gives 0.8, so the length grows by 1.25.
-			float uhy = 1-(1 - UIadaptation.getOnly()) * 0.5f;
-			gameObject.GetComponent<tk2dUIScrollableArea>().VisibleAreaLength /= uhy;
+			float halfScale = 1-(1 - UIadaptation.getOnly()) * 0.5f;
+			gameObject.GetComponent<tk2dUIScrollableArea>().VisibleAreaLength /= halfScale;
 		}
 	}
 
@@ -121,18 +120,16 @@ public class PanelHome : MonoBehaviour {
 		
 		Exchange.CanvasDone = "Canvas0";
 		
-		float tempFloat = 0f;
-		
-		tempFloat = PlayerPrefs.GetFloat ("ck_scroll", -1);
+		float scroll = PlayerPrefs.GetFloat ("ck_scroll", -1);
 		
 		// -1 means no scroll has been saved yet, so the map starts at the left edge.
-		if(tempFloat == -1) {
+		if(scroll == -1) {
 			gameObject.GetComponent<tk2dUIScrollableArea>().contentContainer.transform.localPosition = new Vector3(0,0,0);
 		} else {
-			gameObject.GetComponent<tk2dUIScrollableArea>().contentContainer.transform.localPosition = new Vector3(tempFloat,0,0);
+			gameObject.GetComponent<tk2dUIScrollableArea>().contentContainer.transform.localPosition = new Vector3(scroll,0,0);
 		}
 		
-		string tempStr = PlayerPrefs.GetString("ck_pushCanvas", string.Empty);
+		string shownPush = PlayerPrefs.GetString("ck_pushCanvas", string.Empty);
 
 		string curPush = string.Empty;
 
@@ -147,7 +144,7 @@ public class PanelHome : MonoBehaviour {
 
 		// The push panel is shown once for each distinct list; the list is stored before showing
 		// it, so it never shows twice even if the player leaves early.
-		if(curPush.Equals(tempStr)) {
+		if(curPush.Equals(shownPush)) {
 			return;
 		}
 
@@ -173,14 +170,14 @@ public class PanelHome : MonoBehaviour {
 		}
 	}
 
-	private void onButton(tk2dUIItem soucre) {
+	private void onButton(tk2dUIItem source) {
 		PlayerPrefs.SetFloat ("ck_scroll", gameObject.GetComponent<tk2dUIScrollableArea>().contentContainer.transform.localPosition.x);
 
 		LockScreen.getInstance().lockAll();
 		
 		// Button names must be "Canvas" plus a number; the six-letter prefix is cut off and the
 		// rest must parse as an int for loadSound.
-		canvasNum = soucre.gameObject.name.Substring (6, soucre.gameObject.name.Length - 6);
+		canvasNum = source.gameObject.name.Substring (6, source.gameObject.name.Length - 6);
 		
 		UnityControl.Statistics ("open_scene", "scene" + canvasNum);
 		
@@ -245,26 +242,26 @@ public class PanelHome : MonoBehaviour {
 			
 			LockScreen.getInstance().unlockAll();
 		} else {
-			string p = string.Empty;
+			string path = string.Empty;
 
 			// Any Chinese system language picks the Chinese pack; all others get the EN pack.
 			if (Application.systemLanguage.Equals (SystemLanguage.Chinese) || Application.systemLanguage.Equals (SystemLanguage.ChineseSimplified) || Application.systemLanguage.Equals (SystemLanguage.ChineseTraditional)) {
 
 				if (Application.platform == RuntimePlatform.Android) {
-					p = Application.streamingAssetsPath + "/sytatraFiles/soundCanvas" + i.ToString () + "B.sytatra";
+					path = Application.streamingAssetsPath + "/sytatraFiles/soundCanvas" + i.ToString () + "B.sytatra";
 				} else { 
-					p = "file://" + Application.streamingAssetsPath + "/sytatraFiles/soundCanvas" + i.ToString () + "B.sytatra";
+					path = "file://" + Application.streamingAssetsPath + "/sytatraFiles/soundCanvas" + i.ToString () + "B.sytatra";
 				}
 			} else {
 
 				if (Application.platform == RuntimePlatform.Android) {
-					p = Application.streamingAssetsPath + "/sytatraFiles/soundCanvasEN" + i.ToString () + "B.sytatra";
+					path = Application.streamingAssetsPath + "/sytatraFiles/soundCanvasEN" + i.ToString () + "B.sytatra";
 				} else {
-					p = "file://" + Application.streamingAssetsPath + "/sytatraFiles/soundCanvasEN" + i.ToString () + "B.sytatra";
+					path = "file://" + Application.streamingAssetsPath + "/sytatraFiles/soundCanvasEN" + i.ToString () + "B.sytatra";
 				}
 			}
 			
-			StartCoroutine(LoadSoundBytes (p));
+			StartCoroutine(LoadSoundBytes (path));
 		}
 		
 	}
