@@ -31,9 +31,9 @@ public class PanelMenu : MonoBehaviour
 
         init();
 
-        GameObject q = GameObject.FindGameObjectWithTag("Android");
+        GameObject android = GameObject.FindGameObjectWithTag("Android");
 
-        q.SendMessage("UTAshowTableScreen", TableScreenEnum.HOME);
+        android.SendMessage("UTAshowTableScreen", TableScreenEnum.HOME);
 
         ADControl.getInstance().IsCanShowRest = true;
 
@@ -98,9 +98,7 @@ public class PanelMenu : MonoBehaviour
         if (UIadaptation.getXY().x >= UIadaptation.getXY().y)
         {
 
-            float hu = UIadaptation.getOnly();
-
-            bg.transform.localScale = new Vector3(1, hu, 1);
+            bg.transform.localScale = new Vector3(1, UIadaptation.getOnly(), 1);
 
             role1.transform.localScale = new Vector3(UIadaptation.getOnly(), UIadaptation.getOnly(), 1);
 
@@ -257,10 +255,10 @@ public class PanelMenu : MonoBehaviour
         // Stops the idle pulse so its scale does not fight the click tween.
         start.transform.DOKill(false);
 
-        float hu = start.transform.localScale.x;
+        float scale = start.transform.localScale.x;
 
         // Grows by 10% and back once (two yoyo loops), then loads the map scene.
-        start.transform.DOScale(new Vector3(hu * 1.1f, hu * 1.1f, 1f), 0.1f).SetLoops(2, LoopType.Yoyo).OnComplete(
+        start.transform.DOScale(new Vector3(scale * 1.1f, scale * 1.1f, 1f), 0.1f).SetLoops(2, LoopType.Yoyo).OnComplete(
             () =>
             {
                 Application.LoadLevel("home");
