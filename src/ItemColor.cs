@@ -8,7 +8,7 @@ public class ItemColor : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		if((colors.Length) > 0) {
+		if(colors.Length > 0) {
 			for(int i = 1; i <= colors.Length; i++) {
 				colors[i-1].a = 1;
 			}

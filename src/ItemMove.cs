@@ -13,11 +13,11 @@ public class ItemMove : MonoBehaviour {
 		// isHalf scales the height range by halfway toward the screen factor; otherwise only the
 		// lower bound is multiplied by the screen y.
 		if (isHalf) {
-			float hu = 1 - (1 - UIadaptation.getOnly ()) * 0.5f;
+			float halfScale = 1 - (1 - UIadaptation.getOnly ()) * 0.5f;
 			
-			height.x *= hu;
+			height.x *= halfScale;
 			
-			height.y *= hu;
+			height.y *= halfScale;
 		} else {
 			height.x *= UIadaptation.getXY ().y;
 		}
