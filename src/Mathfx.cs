@@ -8,11 +8,11 @@ public class Mathfx {
 		
 		// Unit direction, so dividing by its own dot product divides by 1; equal start and end
 		// points give NaN.
-		Vector3 newV1 = (Vector3.Normalize(lineEnd - lineStart));
+		Vector3 direction = Vector3.Normalize(lineEnd - lineStart);
 		
-		float dot = Vector3.Dot(point - lineStart, newV1) / Vector3.Dot(newV1, newV1);
+		float dot = Vector3.Dot(point - lineStart, direction) / Vector3.Dot(direction, direction);
 		
-		return lineStart + dot * newV1;
+		return lineStart + dot * direction;
 
 	}
 
@@ -23,11 +23,11 @@ public class Mathfx {
 	/// </summary>
 	public static Vector2 NearestPoint(Vector2 lineStart, Vector2 lineEnd, Vector2 point) {
 		
-		Vector2 newV1 = Normalize(lineEnd - lineStart);
+		Vector2 direction = Normalize(lineEnd - lineStart);
 		
-		float dot = Vector2.Dot(point - lineStart, newV1) / Vector2.Dot(newV1, newV1);
+		float dot = Vector2.Dot(point - lineStart, direction) / Vector2.Dot(direction, direction);
 		
-		return lineStart + dot * newV1;
+		return lineStart + dot * direction;
 
 	}
 
@@ -39,15 +39,15 @@ public class Mathfx {
 	/// </summary>
 	public static Vector3 NearestPointStrict(Vector3 lineStart, Vector3 lineEnd, Vector3 point) {
 		
-		Vector3 newV = (lineEnd - lineStart);
+		Vector3 line = lineEnd - lineStart;
 		
-		Vector3 newV1 = Vector3.Normalize(newV);
+		Vector3 direction = Vector3.Normalize(line);
 		
-		float dot = Vector3.Dot(point - lineStart, newV1) / Vector3.Dot(newV1, newV1);
+		float dot = Vector3.Dot(point - lineStart, direction) / Vector3.Dot(direction, direction);
 		
 		// The projection length is clamped to 0 and the segment length, so the result stays on the
 		// segment.
-		return lineStart + Mathf.Clamp(dot, 0f, Vector3.Magnitude(newV)) * newV1;
+		return lineStart + Mathf.Clamp(dot, 0f, Vector3.Magnitude(line)) * direction;
 
 	}
 
@@ -59,13 +59,13 @@ public class Mathfx {
 	/// </summary>
 	public static Vector2 NearestPointStrict(Vector2 lineStart, Vector2 lineEnd, Vector2 point) {
 		
-		Vector2 newV = (lineEnd - lineStart);
+		Vector2 line = lineEnd - lineStart;
 		
-		Vector2 newV1 = Normalize(newV);
+		Vector2 direction = Normalize(line);
 		
-		float dot = Vector2.Dot(point - lineStart, newV1) / Vector2.Dot(newV1, newV1);
+		float dot = Vector2.Dot(point - lineStart, direction) / Vector2.Dot(direction, direction);
 		
-		return lineStart + Mathf.Clamp(dot, 0f, newV.magnitude) * newV1;
+		return lineStart + Mathf.Clamp(dot, 0f, line.magnitude) * direction;
 
 	}
 
