@@ -8,7 +8,7 @@ using DG.Tweening;
 /// </summary>
 public class PanelColorDown : MonoBehaviour
 {		
-		private Vector2 v2;//触划时下滚动条
+		private Vector2 pressPosition;//触划时下滚动条
 
 		public GameObject panel_draw;//父节点对象
 		public GameObject currentButton;//当前按钮
@@ -165,22 +165,22 @@ public class PanelColorDown : MonoBehaviour
 								RaycastHit hit;
 								if (Physics.Raycast (ray, out hit)) {
 										// The press position is recorded only when the press lands
-										// on the scroll panel. Otherwise v2 keeps the previous
+										// on the scroll panel. Otherwise pressPosition keeps the previous
 										// press point.
 										if (hit.transform.gameObject.name.Equals ("panel_downPen")) {
 												isScroll = false;
-												v2 = Input.mousePosition;
+												pressPosition = Input.mousePosition;
 										}
 								}
 						}
 						//false为弹起; true为按下
 						else if (Input.GetMouseButtonUp (0)) {
-								Vector3 v3 = Input.mousePosition;
+								Vector3 releasePosition = Input.mousePosition;
 								//判断是否发生滑动
-								if (Vector3.Distance (v2, v3) <= 10) {
+								if (Vector3.Distance (pressPosition, releasePosition) <= 10) {
 										isScroll = false;
 										//射线检测，判断是哪个点击了
-										Ray ray = Camera.main.ScreenPointToRay (v3);
+										Ray ray = Camera.main.ScreenPointToRay (releasePosition);
 										RaycastHit[] hits = Physics.RaycastAll (ray);
 										foreach (RaycastHit hit in hits) {
 												//所选中物体的tag
