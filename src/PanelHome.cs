@@ -325,9 +325,7 @@ public class PanelHome : MonoBehaviour {
 			
 		}
 		
-		string k = Exchange.all2ToB;
-		
-		packXor(d,d.Length,k);
+		packXor(d,d.Length,Exchange.all2ToB);
 		
 		return d;
 	}
@@ -338,11 +336,9 @@ public class PanelHome : MonoBehaviour {
 	/// </summary>
 	void packXor(byte[] _data, int _len, string _pstr) {
 		
-		int i = _len;
-		
 		int j = 0;
 		
-		for (int k = 0; k < i; k++) {
+		for (int k = 0; k < _len; k++) {
 			
 			if (j >= _pstr.Length) {
 				
